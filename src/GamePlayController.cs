@@ -28,6 +28,8 @@ public class GamePlayController : MonoBehaviour
 		Chances = 6;
 		isSuccess = false;
 		isFailed = false;
+		Targets = GameObject.FindGameObjectsWithTag ("Target");
+		RequiredTargets = Targets.Length;
 		MainPlayer = GameObject.FindGameObjectWithTag ("Player"); 
 		parkingSign = GameObject.Find ("ParkingLevelComplete");
 		RedialImage.SetActive (false);
