@@ -28,6 +28,7 @@ public class GamePlayController : MonoBehaviour
 		Chances = 6;
 		isSuccess = false;
 		isFailed = false;
+		IsRedialShow = false;
 		Targets = GameObject.FindGameObjectsWithTag ("Target");
 		RequiredTargets = Targets.Length;
 		MainPlayer = GameObject.FindGameObjectWithTag ("Player"); 
@@ -92,8 +93,8 @@ public class GamePlayController : MonoBehaviour
 				MainPlayer.GetComponent<Rigidbody> ().isKinematic = true;
 			}
 		} else {
-			// The car is not unfrozen after a failure or while a rotating platform is carrying it.
-			if (MainPlayer.GetComponent<Rigidbody> ().isKinematic && !isFailed && !RotatingPlatform.IsRotatingPlatform) {
+			// The car is not unfrozen after a failure, while it is parked or while a rotating platform is carrying it.
+			if (MainPlayer.GetComponent<Rigidbody> ().isKinematic && !isFailed && !IsRedialShow && !RotatingPlatform.IsRotatingPlatform) {
 				MainPlayer.GetComponent<Rigidbody> ().isKinematic = false;
 			}
 		}

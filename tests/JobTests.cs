@@ -41,7 +41,7 @@ public class JobTests : SceneTest
 		var level = StartLevel (rings: 0);
 		level.DriveTo (level.Parking);
 		PlayerLoop.Frame (0.02f);
-		Assert.True (level.RedialImage.activeSelf);
+		Assert.True (level.RedialImage.activeSelf && level.Car.GetComponent<Rigidbody> ().isKinematic);
 		Assert.Contains ("(ad) interstitial ad", Printed (() => Level.Play (2.1f)));
 		Assert.Equal (1, level.RedialImage.GetComponent<Image> ().fillAmount);
 		Assert.Equal (2, PlayerPrefs.GetInt ("UnlockedLevel"));
