@@ -68,6 +68,8 @@ public class CanvasController : MonoBehaviour {
 			// The three-second wait lets the ad and the crash play out before the dialog covers
 			// the screen.
 			yield return new WaitForSeconds (3f);
+			if (IsSuccess)
+				yield break;
             GamePlayGraphics.SetActive (false);
 			GameOverDialogue.SetActive (true);
 		}
