@@ -43,9 +43,6 @@ public class GamePlayController : MonoBehaviour
 		{
 			if (parkingSign)
 			{
-				// parkRot is computed but not used by any check below.
-				int parkRot = (int)(MainPlayer.transform.rotation.y * 100) - (int)(parkingSign.transform.rotation.y * 100);
-
 				// Parked means within 0.8 units of the parking sign on both x and z; height is
 				// ignored.
 				if (MainPlayer.transform.position.x <= parkingSign.transform.position.x + 0.8)
